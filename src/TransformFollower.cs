@@ -40,6 +40,7 @@ public class TransformFollower : MonoBehaviour
 
         if(lookAt)
         {
+            transform.LookAt(target);
         }
         else
         {
