@@ -152,9 +152,9 @@ public static class Scenes
 
     static GameObject Effect(string name) { return Engine.Prefab(name); }
 
-    static void Ally<T>(PowerBar bar, string name, int slot) where T : MonoBehaviour
+    static void Ally<T>(PowerBar bar, GameObject pack, string name, int slot) where T : MonoBehaviour
     {
-        GameObject ally = Hidden(Obj(name, typeof(Animator), typeof(Rigidbody), typeof(Collider), typeof(T)));
+        GameObject ally = Hidden(Child(pack, name, typeof(Animator), typeof(Rigidbody), typeof(Collider), typeof(T)));
         dynamic controller = ally.GetComponent<T>();
         controller.choqueParticulas = Effect("Choque");
         controller.estrellasParticulas = Effect("Estrellas");
@@ -190,8 +190,9 @@ public static class Scenes
         FloatingTextManager floating = Ui(canvas, "FloatingTextManager", typeof(FloatingTextManager)).GetComponent<FloatingTextManager>();
         floating.textPrefab = Engine.Prefab("FloatingText", typeof(RectTransform), typeof(Text));
 
+        // motionBlurSonic reads PowerBar's call flag before PowerBar clears it in the same frame.
         GameObject player = Obj("Player", typeof(APC), typeof(CharacterController), typeof(Animator), typeof(Rigidbody),
-            typeof(MeshRenderer), typeof(HungryBar), typeof(PowerBar), typeof(LoboRobotVisor), typeof(motionBlurSonic));
+            typeof(MeshRenderer), typeof(HungryBar), typeof(motionBlurSonic), typeof(PowerBar), typeof(LoboRobotVisor));
         player.tag = "Player";
         APC apc = player.GetComponent<APC>();
         apc.deathExplosion = Effect("Explosion");
@@ -221,11 +222,12 @@ public static class Scenes
         bar.systemP3 = Obj("ParticulasManada3");
         bar.systemP4 = Obj("ParticulasManada4");
         bar.systemP5 = Obj("ParticulasManada5");
-        Ally<AllieController1>(bar, "AllieOne", 1);
-        Ally<AllieController2>(bar, "AllieTwo", 2);
-        Ally<AllieController3>(bar, "AllieThree", 3);
-        Ally<AllieController4>(bar, "AllieFour", 4);
-        Hidden(Obj("AllieBackup", typeof(Animator), typeof(AllieControllerBACKUP)));
+        GameObject pack = Obj("Manada");
+        Ally<AllieController1>(bar, pack, "AllieOne", 1);
+        Ally<AllieController2>(bar, pack, "AllieTwo", 2);
+        Ally<AllieController3>(bar, pack, "AllieThree", 3);
+        Ally<AllieController4>(bar, pack, "AllieFour", 4);
+        Hidden(Child(pack, "AllieBackup", typeof(Animator), typeof(Collider), typeof(AllieControllerBACKUP)));
 
         GameManager gm = Obj("GameManager", typeof(GameManager)).GetComponent<GameManager>();
         for (int i = 0; i < 5; i++) gm.pieces.Add(TrackPiece(i));

@@ -301,7 +301,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in scripts)
                 if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
             foreach (MonoBehaviour b in scripts)
-                if (b.isActiveAndEnabled) Call(b, "Update", null);
+                if (b.started && b.isActiveAndEnabled) Call(b, "Update", null);
             foreach (Coroutine co in coroutines.ToList())
             {
                 if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) co.done = true;
@@ -311,7 +311,7 @@ namespace UnityEngine
             foreach (Animator a in SceneObjects().SelectMany(g => g.components).OfType<Animator>().ToList())
                 if (a.isActiveAndEnabled) a.Tick(Time.deltaTime);
             foreach (MonoBehaviour b in scripts)
-                if (b.isActiveAndEnabled) Call(b, "LateUpdate", null);
+                if (b.started && b.isActiveAndEnabled) Call(b, "LateUpdate", null);
             foreach (KeyValuePair<Object, float> d in doomed.ToList())
                 if (d.Value <= Time.time) { doomed.Remove(d); DestroyNow(d.Key); }
             LoadPending();

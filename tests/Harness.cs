@@ -40,7 +40,7 @@ public abstract class Harness : IDisposable
     {
         Application.logMessageReceived -= Record;
         Directory.Delete(Application.persistentDataPath, true);
-        Assert.Empty(errors);
+        Assert.True(errors.Count == 0, string.Join("\n", errors));
     }
 
     protected static void Menu()
