@@ -494,6 +494,12 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+
+        /// <summary>The scene's top objects; those given to DontDestroyOnLoad are not in it.</summary>
+        public GameObject[] GetRootGameObjects()
+        {
+            return Engine.SceneObjects().Where(g => g.transform.parent == null && !g.dontDestroy).ToArray();
+        }
     }
 
     public static class SceneManager
