@@ -152,7 +152,7 @@ public static class Scenes
 
     static GameObject Effect(string name) { return Engine.Prefab(name); }
 
-    static void Ally<T>(PowerBar bar, GameObject pack, string name, int slot) where T : MonoBehaviour
+    static GameObject Ally<T>(GameObject pack, string name) where T : MonoBehaviour
     {
         GameObject ally = Hidden(Child(pack, name, typeof(Animator), typeof(Rigidbody), typeof(Collider), typeof(T)));
         dynamic controller = ally.GetComponent<T>();
@@ -162,10 +162,7 @@ public static class Scenes
         controller.GemFX = Effect("GemFX");
         controller.sonidoComer = Clip("comer");
         controller.desaparecer = Clip("desaparecer");
-        if (slot == 1) bar.AllieOne = ally;
-        if (slot == 2) bar.AllieTwo = ally;
-        if (slot == 3) bar.AllieThree = ally;
-        if (slot == 4) bar.AllieFour = ally;
+        return ally;
     }
 
     static void Scene1()
@@ -223,10 +220,10 @@ public static class Scenes
         bar.systemP4 = Obj("ParticulasManada4");
         bar.systemP5 = Obj("ParticulasManada5");
         GameObject pack = Obj("Manada");
-        Ally<AllieController1>(bar, pack, "AllieOne", 1);
-        Ally<AllieController2>(bar, pack, "AllieTwo", 2);
-        Ally<AllieController3>(bar, pack, "AllieThree", 3);
-        Ally<AllieController4>(bar, pack, "AllieFour", 4);
+        bar.AllieOne = Ally<AllieController1>(pack, "AllieOne");
+        bar.AllieTwo = Ally<AllieController2>(pack, "AllieTwo");
+        bar.AllieThree = Ally<AllieController3>(pack, "AllieThree");
+        bar.AllieFour = Ally<AllieController4>(pack, "AllieFour");
         Hidden(Child(pack, "AllieBackup", typeof(Animator), typeof(Collider), typeof(AllieControllerBACKUP)));
 
         GameManager gm = Obj("GameManager", typeof(GameManager)).GetComponent<GameManager>();

@@ -20,9 +20,7 @@ namespace UnityEngine.Advertisements
     {
         /// <summary>The result the next show answers with; it goes back to Finished after the show.</summary>
         public static ShowResult nextResult = ShowResult.Finished;
-        public static bool isInitialized { get; private set; }
-
-        public static void Initialize(string gameId) { isInitialized = true; }
+        public static void Initialize(string gameId) { }
 
         public static void Show(string placementId, ShowOptions showOptions)
         {
@@ -61,7 +59,6 @@ namespace UnityEngine.Purchasing
     {
         public string id { get; internal set; }
         public string storeSpecificId { get; internal set; }
-        public ProductType type { get; internal set; }
     }
 
     public class Product
@@ -73,7 +70,6 @@ namespace UnityEngine.Purchasing
     public class ProductCollection
     {
         internal List<Product> list = new List<Product>();
-        public Product[] all { get { return list.ToArray(); } }
         public Product WithID(string id) { return list.FirstOrDefault(p => p.definition.id == id); }
     }
 
@@ -94,7 +90,7 @@ namespace UnityEngine.Purchasing
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition { id = id, storeSpecificId = id, type = type });
+            products.Add(new ProductDefinition { id = id, storeSpecificId = id });
             return this;
         }
     }

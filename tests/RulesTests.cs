@@ -117,7 +117,7 @@ public class RulesTests : Harness
         Assert.Equal(0.5f, stick.InputDirection.x, 3);
         Assert.Equal(rect.sizeDelta.x / 8f, stick.transform.GetChild(0).GetComponent<RectTransform>().anchoredPosition.x, 3);
         // Past the edge it stays at full tilt.
-        stick.OnDrag(new PointerEventData { position = right + new Vector2(rect.sizeDelta.x, 0f) });
+        stick.OnDrag(new PointerEventData { position = new Vector2(right.x + rect.sizeDelta.x, right.y) });
         Assert.Equal(1f, stick.InputDirection.x, 3);
     }
 

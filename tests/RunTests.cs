@@ -53,6 +53,14 @@ public class RunTests : Harness
         Assert.True(Player.transform.position.y > 0.3f);
         Engine.RunSeconds(2f);
         Assert.Equal(0f, Player.transform.position.y);
+        // A touch on the right half does not jump; one on the left half does.
+        Input.TouchScreen(new Vector2(Screen.width * 0.75f, 500f));
+        Engine.Frames(5);
+        Assert.Equal(0f, Player.transform.position.y);
+        Input.TouchScreen(new Vector2(Screen.width * 0.25f, 500f));
+        Engine.Frames(5);
+        Assert.True(Player.transform.position.y > 0.3f);
+        Engine.RunSeconds(2f);
 
         Joystick stick = GameObject.Find("Joystick").GetComponent<Joystick>();
         RectTransform rect = (RectTransform)stick.transform;
