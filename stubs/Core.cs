@@ -33,8 +33,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return Engine.Clone(original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = Engine.Clone(original, root => { root.transform.position = position; root.transform.rotation = rotation; });
-            return copy;
+            return Engine.Clone(original, root => { root.transform.position = position; root.transform.rotation = rotation; });
         }
         public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
