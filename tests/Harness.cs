@@ -49,10 +49,11 @@ public abstract class Harness : IDisposable
         Engine.Frames(2);
     }
 
-    /// <summary>The menu, then Play, as a player starts a run.</summary>
-    protected static GameManager Run()
+    /// <summary>The menu, then Play, as a player starts a run; before Play, the test may change the game data.</summary>
+    protected static GameManager Run(Action<GameData> before = null)
     {
         Menu();
+        if (before != null) before(GameData.Data);
         MenuManager.instance.Play();
         Engine.Frame();
         return GameManager.Instance;

@@ -124,12 +124,7 @@ public class RulesTests : Harness
     [Fact]
     public void ALowerScoreKeepsTheSavedHighScoreAndAnEmptyBoxLeavesTheEndMenuFree()
     {
-        Menu();
-        GameData.Data.scoreDATA = 99999;
-        GameData.Data.SaveScore();
-        MenuManager.instance.Play();
-        Engine.Frame();
-        GameManager gm = GameManager.Instance;
+        GameManager gm = Run(d => { d.scoreDATA = 99999; d.SaveScore(); });
         PastIntro();
         Touch(Player, Thing("Precipicio", "MuerteSideral"));
         Assert.True(gm.DeathMenu.activeSelf);

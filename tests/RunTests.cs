@@ -34,12 +34,8 @@ public class RunTests : Harness
     [Fact]
     public void LaterGamesStartOnTwoPieces()
     {
-        Menu();
-        GameData.Data.localTotalNumPartidas = 1;
-        GameData.Data.SaveNumeroPartidas();
-        MenuManager.instance.Play();
-        Engine.Frame();
-        Assert.Equal(2, GameManager.Instance.transform.childCount);
+        GameManager gm = Run(d => { d.localTotalNumPartidas = 1; d.SaveNumeroPartidas(); });
+        Assert.Equal(2, gm.transform.childCount);
     }
 
     [Fact]
@@ -165,13 +161,9 @@ public class RunTests : Harness
     }
 
     [Fact]
-    public void AnEnemyCostsALifeAndRevivesCostOneThenTwoGemsUntilTheCountdownEndsTheRun()
+    public void AnEnemyCostsALifeRevivesCostOneThenTwoGemsAndTheLastLifeEndsTheRun()
     {
-        Menu();
-        GameData.Data.localTotalGems = 3;
-        MenuManager.instance.Play();
-        Engine.Frame();
-        GameManager gm = GameManager.Instance;
+        GameManager gm = Run(d => d.localTotalGems = 3);
         PastIntro();
         Touch(Player, Thing("Lobo", "Enemies"));
         Assert.Equal(2, Apc.vidas);
