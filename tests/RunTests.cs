@@ -38,17 +38,22 @@ public class RunTests : Harness
         Assert.Equal(2, gm.transform.childCount);
     }
 
+    static void SpaceJumpsAndLands(Transform who)
+    {
+        Assert.Equal(0f, who.position.y);
+        Input.PressKey(KeyCode.Space);
+        Engine.Frames(5);
+        Assert.True(who.position.y > 0.3f);
+        Engine.RunSeconds(2f);
+        Assert.Equal(0f, who.position.y);
+    }
+
     [Fact]
     public void SpaceJumpsAndLandsAndTheJoystickSteers()
     {
         Run();
         Engine.RunSeconds(4.5f);
-        Assert.Equal(0f, Player.transform.position.y);
-        Input.PressKey(KeyCode.Space);
-        Engine.Frames(5);
-        Assert.True(Player.transform.position.y > 0.3f);
-        Engine.RunSeconds(2f);
-        Assert.Equal(0f, Player.transform.position.y);
+        SpaceJumpsAndLands(Player.transform);
         // A touch on the right half does not jump; one on the left half does.
         Input.TouchScreen(new Vector2(Screen.width * 0.75f, 500f));
         Engine.Frames(5);
@@ -461,5 +466,52 @@ public class RunTests : Harness
                 Assert.InRange(active, group == "Enemies" ? 4 : 5, group == "Enemies" ? 5 : 9);
             }
         }
+    }
+
+    [Fact]
+    public void TheOlderControllerRunsThenJumpsSteersTiltsAndReloadsTheRunAfterAnEnemy()
+    {
+        Load("Scene1");
+        GameObject scenePlayer = Player;
+        // Set up as a designer would: the components, five children and the explosion prefab.
+        GameObject wolf = new GameObject("Wolf", typeof(CharacterController), typeof(Animator), typeof(PlayerController));
+        for (int i = 0; i < 5; i++) new GameObject("Part" + i).transform.SetParent(wolf.transform);
+        PlayerController controller = wolf.GetComponent<PlayerController>();
+        controller.turnSpeed = 30f;
+        controller.deathExplosion = Engine.Prefab("Explosion");
+
+        Input.PressKey(KeyCode.Space);
+        Input.SetAxis("Horizontal", 1f);
+        Engine.RunSeconds(1f);
+        // Neither Space nor the axis works during the first 3 s.
+        Assert.Equal(0f, wolf.transform.position.x);
+        Assert.Equal(0f, wolf.transform.position.y);
+        Assert.Equal(5f, wolf.transform.position.z, 1);
+        Engine.RunSeconds(2.5f);
+        Assert.True(wolf.transform.position.x > 1f);
+        Assert.Equal(Quaternion.Euler(0f, 30f, 0f), wolf.transform.rotation);
+        Input.SetAxis("Horizontal", -1f);
+        Engine.Frame();
+        Assert.Equal(Quaternion.Euler(0f, -30f, 0f), wolf.transform.rotation);
+        Input.SetAxis("Horizontal", 0.05f);
+        Touch(wolf, Thing("Slope", "Subida"));
+        Engine.Frame();
+        Assert.Equal(Quaternion.Euler(-25f, 0f, 0f), wolf.transform.rotation);
+        wolf.SendMessage("OnTriggerExit", Thing("Slope", "Subida").GetComponent<Collider>());
+        Engine.Frame();
+        Assert.Equal(Quaternion.identity, wolf.transform.rotation);
+
+        SpaceJumpsAndLands(wolf.transform);
+
+        Touch(wolf, Thing("Bear", "Enemies"));
+        Vector3 died = wolf.transform.position;
+        Assert.False(wolf.transform.GetChild(4).gameObject.activeSelf);
+        Assert.Equal(died, GameObject.Find("Explosion(Clone)").transform.position);
+        Engine.RunSeconds(1.9f);
+        Assert.Equal(died, wolf.transform.position);
+        Assert.True(scenePlayer != null);
+        Engine.RunSeconds(0.2f);
+        Assert.True(wolf == null && scenePlayer == null);
+        Assert.Equal("Scene1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 }
