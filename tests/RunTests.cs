@@ -494,10 +494,11 @@ public class RunTests : Harness
         Engine.Frame();
         Assert.Equal(Quaternion.Euler(0f, -30f, 0f), wolf.transform.rotation);
         Input.SetAxis("Horizontal", 0.05f);
-        Touch(wolf, Thing("Slope", "Subida"));
+        GameObject slope = Thing("Slope", "Subida");
+        Touch(wolf, slope);
         Engine.Frame();
         Assert.Equal(Quaternion.Euler(-25f, 0f, 0f), wolf.transform.rotation);
-        wolf.SendMessage("OnTriggerExit", Thing("Slope", "Subida").GetComponent<Collider>());
+        wolf.SendMessage("OnTriggerExit", slope.GetComponent<Collider>());
         Engine.Frame();
         Assert.Equal(Quaternion.identity, wolf.transform.rotation);
 
