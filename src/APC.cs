@@ -440,10 +440,11 @@ public class APC : MonoBehaviour {
         if (other.gameObject.tag == "BoostPizza")
         {
             BoosteandoPizza = true;
+            // Halves the hunger drain once for the length of the pizza boost; a second pizza while
+            // it lasts keeps it halved. Update doubles it back when the boost ends.
+            if (!hungryVel)
+                GetComponent<HungryBar>().hungerSpeed = GetComponent<HungryBar>().hungerSpeed / 2;
             hungryVel = true;
-            // Halves the hunger drain for the length of the pizza boost. Update doubles it back
-            // when the boost ends.
-            GetComponent<HungryBar>().hungerSpeed = GetComponent<HungryBar>().hungerSpeed / 2;
             print("vel hambre: " + GetComponent<HungryBar>().hungerSpeed);
             anim.SetTrigger("comer");
             anim.Play("comiendo");

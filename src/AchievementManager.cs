@@ -42,10 +42,6 @@ public class AchievementManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Every saved key is wiped at start, so unlocks and the point total never carry over
-        // between sessions.
-        PlayerPrefs.DeleteAll();
-
         BotonActivo = GameObject.Find("ButtonItems").GetComponent<ButtonManager>();
 
         // Order matters: "Teclas" names D, S and A, which must already be in the dictionary or the
@@ -92,7 +88,7 @@ public class AchievementManager : MonoBehaviour
     public void CrearLogro(string parent, string titulo, string descripcion, int puntos,int SpriteIndex, string[] dependencias = null)
     {
         GameObject nuevoLogro = Instantiate(LogroPrefab);
-        Achievment logro = new Achievment(name,descripcion,puntos,SpriteIndex , nuevoLogro);
+        Achievment logro = new Achievment(titulo,descripcion,puntos,SpriteIndex , nuevoLogro);
         logrosDictionary.Add(titulo, logro);
 
 

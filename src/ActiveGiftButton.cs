@@ -11,7 +11,7 @@ public class ActiveGiftButton : MonoBehaviour
 
     public void ClickTryAgain()
     {
-        if (MenuManager.instance.coins > 1000)
+        if (MenuManager.instance.coins >= 1000)
         {
             SoundManager.instance.RandomizeSfx(clickButtonSound);
             GameObject.Find("ChestButton").GetComponent<Chest>().msToWait = 0;

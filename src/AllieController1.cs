@@ -77,6 +77,7 @@ public class AllieController1 : MonoBehaviour
     {
         if (allieOut)
         {
+            loboAlfaPos = GameObject.FindGameObjectWithTag("Player").transform.position;
             alliePos.x = loboAlfaPos.x + 1.5f;
             alliePos.y = loboAlfaPos.y + 3f;
             alliePos.z = loboAlfaPos.z - 0.5f;
@@ -200,10 +201,10 @@ public class AllieController1 : MonoBehaviour
         {
             print("Como piza");
             LoboAlfa.GetComponent<APC>().BoosteandoPizza = true;
+            // Halves the hunger rate once while the pizza boost lasts; the leader's Update restores it.
+            if (!LoboAlfa.GetComponent<APC>().hungryVel)
+                LoboAlfa.GetComponent<HungryBar>().hungerSpeed = LoboAlfa.GetComponent<HungryBar>().hungerSpeed / 2;
             LoboAlfa.GetComponent<APC>().hungryVel = true;
-            // Each pizza halves the hunger rate again, so two pizzas leave a quarter of the rate.
-            // Nothing here restores it.
-            LoboAlfa.GetComponent<HungryBar>().hungerSpeed = LoboAlfa.GetComponent<HungryBar>().hungerSpeed / 2;
             anim.SetTrigger("comer");
             anim.Play("comiendo");
             LoboAlfa.GetComponent<HungryBar>().HealPower(200 + LoboAlfa.GetComponent<APC>().scoreBoost);

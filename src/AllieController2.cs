@@ -47,9 +47,9 @@ public class AllieController2 : MonoBehaviour {
 	
 	void Update () {
 		// allieOut is true at start and is set again whenever the companion is deactivated, so on
-		// reactivation the first Update snaps it back beside the leader. loboAlfaPos here still
-		// holds the value from the previous frame or from Start.
+		// reactivation the first Update snaps it back beside the leader, where it stands now.
 		if (allieOut == true){
+		loboAlfaPos = GameObject.FindGameObjectWithTag("Player").transform.position;
 		alliePos = new Vector3 (loboAlfaPos.x + 3, loboAlfaPos.y + 3, loboAlfaPos.z - 1);
 		this.transform.position = alliePos;
 		allieOut=false;
@@ -143,10 +143,10 @@ public class AllieController2 : MonoBehaviour {
 		}
 	if (other.gameObject.tag == "BoostPizza"){
             LoboAlfa.GetComponent<APC>().Boosteando = true;
+            // Halves the leader's hunger rate once; the leader's Update restores it.
+            if (!LoboAlfa.GetComponent<APC>().hungryVel)
+                LoboAlfa.GetComponent<HungryBar>().hungerSpeed = LoboAlfa.GetComponent<HungryBar>().hungerSpeed / 2;
             LoboAlfa.GetComponent<APC>().hungryVel = true;
-            // Halves the leader's hunger rate on every pizza, so two pizzas leave a quarter of the
-            // original rate.
-            LoboAlfa.GetComponent<HungryBar>().hungerSpeed = LoboAlfa.GetComponent<HungryBar>().hungerSpeed / 2;
             anim.SetTrigger("comer");
             anim.Play("comiendo");
             LoboAlfa.GetComponent<HungryBar>().HealPower(200+LoboAlfa.GetComponent<APC>().scoreBoost);

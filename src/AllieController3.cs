@@ -74,11 +74,11 @@ public class AllieController3 : MonoBehaviour
     void Update()
     {
         // allieOut is true on first run and after the companion is removed. On the first Update
-        // after reactivation, the companion is placed back at the spawn offset. This uses the
-        // player position stored on the companion's last active frame, which is refreshed a few
-        // lines below.
+        // after reactivation, the companion is placed back at the spawn offset from the player's
+        // current position.
         if (allieOut)
         {
+            loboAlfaPos = GameObject.FindGameObjectWithTag("Player").transform.position;
             alliePos = new Vector3(loboAlfaPos.x - 1.5f, loboAlfaPos.y + 3.0f, loboAlfaPos.z - 0.5f);
             transform.position = alliePos;
 
@@ -192,10 +192,10 @@ public class AllieController3 : MonoBehaviour
         {
             print("Como piza");
             LoboAlfa.GetComponent<APC>().BoosteandoPizza = true;
+            // Halves the player's hunger speed once while the pizza boost lasts: 8 becomes 4.
+            if (!LoboAlfa.GetComponent<APC>().hungryVel)
+                LoboAlfa.GetComponent<HungryBar>().hungerSpeed = LoboAlfa.GetComponent<HungryBar>().hungerSpeed / 2;
             LoboAlfa.GetComponent<APC>().hungryVel = true;
-            // Each pizza halves the player's hunger speed again, so the effect compounds: 8
-            // becomes 4, then 2.
-            LoboAlfa.GetComponent<HungryBar>().hungerSpeed = LoboAlfa.GetComponent<HungryBar>().hungerSpeed / 2;
             anim.SetTrigger("comer");
             anim.Play("comiendo");
 

@@ -64,8 +64,9 @@ public class AllieController4 : MonoBehaviour {
         if (allieOut)
         {
             // A companion that was hidden after dying is put back 3 units above and to the side of
-            // the player's last known position on its first frame after being re-enabled, and the
+            // the player's current position on its first frame after being re-enabled, and the
             // flag is cleared so this happens only once per return.
+            loboAlfaPos = GameObject.FindGameObjectWithTag("Player").transform.position;
             alliePos = new Vector3(loboAlfaPos.x + 3.0f, loboAlfaPos.y + 3.0f, loboAlfaPos.z - 0.5f);
             this.transform.position = alliePos;
             allieOut = false;
@@ -160,9 +161,10 @@ public class AllieController4 : MonoBehaviour {
 		if (other.gameObject.tag == "BoostPizza") {
 			print ("Como piza");
 			LoboAlfa.GetComponent<APC> ().BoosteandoPizza = true;
+			// Halves hunger speed once while the pizza boost lasts.
+			if (!LoboAlfa.GetComponent<APC> ().hungryVel)
+				LoboAlfa.GetComponent<HungryBar> ().hungerSpeed = LoboAlfa.GetComponent<HungryBar> ().hungerSpeed / 2.0f;
 			LoboAlfa.GetComponent<APC> ().hungryVel = true;
-			// Each pizza halves hunger speed again, so two pizzas leave it at a quarter.
-			LoboAlfa.GetComponent<HungryBar> ().hungerSpeed = LoboAlfa.GetComponent<HungryBar> ().hungerSpeed / 2.0f;
 			anim.SetTrigger ("comer");
 			anim.Play ("comiendo");
 			LoboAlfa.GetComponent<HungryBar> ().HealPower(200 + LoboAlfa.GetComponent<APC> ().scoreBoost);

@@ -204,13 +204,15 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerData.dat", FileMode.Open);
-            // The cast must match the class written by Save; a file holding another allowed type
-            // throws InvalidCastException here.
-            PlayerData data = (PlayerData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerData.dat", FileMode.Open))
+            {
+                // The cast must match the class written by Save; a file holding another allowed type
+                // throws InvalidCastException here.
+                PlayerData data = (PlayerData)bf.Deserialize(file);
            
-            localTotalCoins = data.totalScore;
-            file.Close();
+                localTotalCoins = data.totalScore;
+                file.Close();
+            }
         }
     }
     //SkinsSeleccionados
@@ -231,11 +233,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerDataSS.dat", FileMode.Open);
-            skinSeleccionado data = (skinSeleccionado)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerDataSS.dat", FileMode.Open))
+            {
+                skinSeleccionado data = (skinSeleccionado)bf.Deserialize(file);
 
-            skinSeleccionadoDATA = data.skinElegido;
-            file.Close();
+                skinSeleccionadoDATA = data.skinElegido;
+                file.Close();
+            }
         }
     }
     //Gema
@@ -256,11 +260,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerDataGems.dat", FileMode.Open);
-            scoreGems data = (scoreGems)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerDataGems.dat", FileMode.Open))
+            {
+                scoreGems data = (scoreGems)bf.Deserialize(file);
 
-            localTotalGems = data.totalGems;
-            file.Close();
+                localTotalGems = data.totalGems;
+                file.Close();
+            }
         }
     }
 
@@ -282,11 +288,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerSpeedData.dat", FileMode.Open);
-            speedData data = (speedData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerSpeedData.dat", FileMode.Open))
+            {
+                speedData data = (speedData)bf.Deserialize(file);
 
-            speedLevelDATA = data.speedLevel;
-            file.Close();
+                speedLevelDATA = data.speedLevel;
+                file.Close();
+            }
         }
     }
     //Jump
@@ -307,11 +315,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerJumpData.dat", FileMode.Open);
-            jumpData data = (jumpData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerJumpData.dat", FileMode.Open))
+            {
+                jumpData data = (jumpData)bf.Deserialize(file);
 
-            jumpLevelDATA = data.jumpLevel;
-            file.Close();
+                jumpLevelDATA = data.jumpLevel;
+                file.Close();
+            }
         }
     }
     //Hero
@@ -332,11 +342,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerHeroData.dat", FileMode.Open);
-            heroData data = (heroData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerHeroData.dat", FileMode.Open))
+            {
+                heroData data = (heroData)bf.Deserialize(file);
 
-            heroLevelDATA = data.heroLevel;
-            file.Close();
+                heroLevelDATA = data.heroLevel;
+                file.Close();
+            }
         }
     }
     //Skins
@@ -359,12 +371,14 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerSkinsData.dat", FileMode.Open);
-            SkinsData data = (SkinsData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerSkinsData.dat", FileMode.Open))
+            {
+                SkinsData data = (SkinsData)bf.Deserialize(file);
 
-            // This can be null if skinsArray was null when it was saved.
-            skinsArray = data.skins;
-            file.Close();
+                // This can be null if skinsArray was null when it was saved.
+                skinsArray = data.skins;
+                file.Close();
+            }
         }
     }
     //Puntuacion
@@ -385,11 +399,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerScoreData.dat", FileMode.Open);
-            scoreData data = (scoreData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerScoreData.dat", FileMode.Open))
+            {
+                scoreData data = (scoreData)bf.Deserialize(file);
 
-            scoreDATA = data.scoreMax;
-            file.Close();
+                scoreDATA = data.scoreMax;
+                file.Close();
+            }
         }
     }
     //tokensCoposNieve
@@ -412,11 +428,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerTokenHieloData.dat", FileMode.Open);
-            tokensNieveData data = (tokensNieveData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerTokenHieloData.dat", FileMode.Open))
+            {
+                tokensNieveData data = (tokensNieveData)bf.Deserialize(file);
 
-            tokensNieveDATA = data.coposNieve;
-            file.Close();
+                tokensNieveDATA = data.coposNieve;
+                file.Close();
+            }
         }
     }
     //tokensRayos
@@ -437,11 +455,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerTokenRayoData.dat", FileMode.Open);
-            tokensRayoData data = (tokensRayoData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerTokenRayoData.dat", FileMode.Open))
+            {
+                tokensRayoData data = (tokensRayoData)bf.Deserialize(file);
 
-            tokensRayoDATA = data.rayos;
-            file.Close();
+                tokensRayoDATA = data.rayos;
+                file.Close();
+            }
         }
     }
     //tokensGoblin
@@ -462,11 +482,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerTokenGoblinData.dat", FileMode.Open);
-            tokensGoblinData data = (tokensGoblinData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerTokenGoblinData.dat", FileMode.Open))
+            {
+                tokensGoblinData data = (tokensGoblinData)bf.Deserialize(file);
 
-            tokensGoblinDATA = data.goblins;
-            file.Close();
+                tokensGoblinDATA = data.goblins;
+                file.Close();
+            }
         }
     }
     //tokensSonic
@@ -487,11 +509,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerTokenSonicData.dat", FileMode.Open);
-            tokensSonicData data = (tokensSonicData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerTokenSonicData.dat", FileMode.Open))
+            {
+                tokensSonicData data = (tokensSonicData)bf.Deserialize(file);
 
-            tokensSonicDATA = data.tokensSonic;
-            file.Close();
+                tokensSonicDATA = data.tokensSonic;
+                file.Close();
+            }
         }
     }
     //tokensSaiyan
@@ -512,11 +536,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerTokenSaiyanData.dat", FileMode.Open);
-            tokensSaiyanData data = (tokensSaiyanData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerTokenSaiyanData.dat", FileMode.Open))
+            {
+                tokensSaiyanData data = (tokensSaiyanData)bf.Deserialize(file);
 
-            tokensSaiyanDATA = data.tokensSaiyan;
-            file.Close();
+                tokensSaiyanDATA = data.tokensSaiyan;
+                file.Close();
+            }
         }
     }
     //tokensCorgi
@@ -537,11 +563,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerTokenCorgiData.dat", FileMode.Open);
-            tokensCorgiData data = (tokensCorgiData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerTokenCorgiData.dat", FileMode.Open))
+            {
+                tokensCorgiData data = (tokensCorgiData)bf.Deserialize(file);
 
-            tokensCorgiDATA = data.tokensCorgi;
-            file.Close();
+                tokensCorgiDATA = data.tokensCorgi;
+                file.Close();
+            }
         }
     }
     //tokensRobot
@@ -562,11 +590,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerTokenRobotData.dat", FileMode.Open);
-            tokensRobotData data = (tokensRobotData)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerTokenRobotData.dat", FileMode.Open))
+            {
+                tokensRobotData data = (tokensRobotData)bf.Deserialize(file);
 
-            tokensRobotDATA = data.tokensRobot;
-            file.Close();
+                tokensRobotDATA = data.tokensRobot;
+                file.Close();
+            }
         }
     }
     //Animales
@@ -587,11 +617,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerScoreAnimales.dat", FileMode.Open);
-            scoreAnimales data = (scoreAnimales)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerScoreAnimales.dat", FileMode.Open))
+            {
+                scoreAnimales data = (scoreAnimales)bf.Deserialize(file);
 
-            localTotalAnimales = data.numAnimalies;
-            file.Close();
+                localTotalAnimales = data.numAnimalies;
+                file.Close();
+            }
         }
     }
     //NumeroPartidas
@@ -612,11 +644,13 @@ public class GameData : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerNumeroPartidas.dat", FileMode.Open);
-            scorePartidas data = (scorePartidas)bf.Deserialize(file);
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerNumeroPartidas.dat", FileMode.Open))
+            {
+                scorePartidas data = (scorePartidas)bf.Deserialize(file);
 
-            localTotalNumPartidas = data.totalPartidas;
-            file.Close();
+                localTotalNumPartidas = data.totalPartidas;
+                file.Close();
+            }
         }
     }
     #endregion

@@ -555,9 +555,8 @@ public class GameManager : MonoBehaviour {
             GameObject.FindGameObjectWithTag("Player").GetComponent<APC>().normalMotion = true; // Volverá a correr
             GameObject.FindGameObjectWithTag("Player").GetComponent<HungryBar>().Hungry = GameObject.FindGameObjectWithTag("Player").GetComponent<HungryBar>().maxHungry;
             GameObject.FindGameObjectWithTag("Player").GetComponent<HungryBar>().hambre = false;
-            // After a one-gem revive the next countdown starts at 100, only 0.5 game seconds. The
-            // label shows the next cost of 2.
-            currentTime = 100f;
+            // The next countdown starts full, as the bar is drawn. The label shows the next cost of 2.
+            currentTime = maxTime;
             GemTextPreDeathMenu.text = "2";
         }
         if (GemsScore > 1 && GameObject.FindGameObjectWithTag("Player").GetComponent<APC>().vidas == 1)
@@ -611,10 +610,10 @@ public class GameManager : MonoBehaviour {
 
     private void GeneratePiece()
     {
-        // Difficulty follows Time.time since the app started. Below 40 it uses indices 0–2, from
+        // Difficulty follows the time since the run's scene loaded. Below 40 it uses indices 0–2, from
         // 40 to 60 indices 0–4, then any piece, so pieces needs at least 5 entries. At exactly 40
         // or 60 no branch spawns, and the next frame retries.
-        if(Time.time < 40)
+        if(Time.timeSinceLevelLoad < 40)
         {
             int randomIndex = UnityEngine.Random.Range(0, 3);
 
@@ -625,7 +624,7 @@ public class GameManager : MonoBehaviour {
             go.transform.localPosition = Vector3.forward * zPosition;
 
             zPosition += piece.lenght;
-        }else if(Time.time > 40 && Time.time < 60)
+        }else if(Time.timeSinceLevelLoad > 40 && Time.timeSinceLevelLoad < 60)
         {
             int randomIndex = UnityEngine.Random.Range(0, 5);
 
@@ -636,7 +635,7 @@ public class GameManager : MonoBehaviour {
             go.transform.localPosition = Vector3.forward * zPosition;
 
             zPosition += piece.lenght;
-        }else if (Time.time > 60)
+        }else if (Time.timeSinceLevelLoad > 60)
         {
             int randomIndex = UnityEngine.Random.Range(0, pieces.Count);
 

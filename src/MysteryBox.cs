@@ -234,7 +234,7 @@ public class MysteryBox : MonoBehaviour
      // The gift box image is hidden once the explosion clip reaches its end.
      if(anim.GetCurrentAnimatorStateInfo(0).IsName("ExplosionGiftBox"))
         {
-            if(anim.GetCurrentAnimatorStateInfo(0).normalizedTime==1)
+            if(anim.GetCurrentAnimatorStateInfo(0).normalizedTime>=1)
             {
                 GameManager.Instance.ImgGiftBox.GetComponent<Image>().enabled = false;
                 GameManager.Instance.ImgGiftBox.SetActive(false);

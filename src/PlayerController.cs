@@ -47,9 +47,9 @@ public class PlayerController : MonoBehaviour
 
             return;
         }
-        // Time.time counts from application start, so this forward-only phase covers the first 3
-        // seconds since launch.
-        if (Time.time < animationDuration) {
+        // This forward-only phase covers the first 3 seconds since the scene loaded, so every
+        // reload runs it again.
+        if (Time.timeSinceLevelLoad < animationDuration) {
             controller.Move(Vector3.forward * speed * Time.deltaTime);
             return;
         }

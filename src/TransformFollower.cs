@@ -44,7 +44,7 @@ public class TransformFollower : MonoBehaviour
         }
         else
         {
-            transform.rotation = new Quaternion(target.rotation.x, 0, 0, 0);
+            transform.rotation = Quaternion.Euler(target.eulerAngles.x, 0, 0);
         }
     }
 }

@@ -148,7 +148,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Keeps its parameters. There is no state machine: Play makes a state current, and its
-    /// normalizedTime grows by one a second of game time up to 1.
+    /// normalizedTime grows by one a second of game time, on past 1 once the clip has ended.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -174,7 +174,7 @@ namespace UnityEngine
 
         internal void Tick(float dt)
         {
-            if (current.state != null) current.normalizedTime = Math.Min(1f, current.normalizedTime + dt);
+            if (current.state != null) current.normalizedTime += dt;
         }
     }
 

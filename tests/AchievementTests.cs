@@ -10,6 +10,7 @@ public class AchievementTests : Harness
     [Fact]
     public void KeysWinTheirAchievementsTheThreeWinTeclasAndTheCategoriesSwitch()
     {
+        PlayerPrefs.SetInt("numAdsVistos", 3);
         Engine.LoadScene("escena2");
         Engine.Frame();
         AchievementManager manager = AchievementManager.instance;
@@ -65,6 +66,11 @@ public class AchievementTests : Harness
         Input.PressKey(KeyCode.Q);
         Engine.Frame();
         Assert.Equal("escena3", SceneManager.GetActiveScene().name);
+        // The wins and the other saved keys outlive the load.
+        Engine.Frame();
+        AchievementManager.instance.ActivarMenuLogros();
+        Assert.Same(AchievementManager.instance.imagenDesbloqueada, GameObject.Find("Items").transform.GetChild(3).GetComponent<Image>().sprite);
+        Assert.Equal(3, PlayerPrefs.GetInt("numAdsVistos"));
         Input.PressKey(KeyCode.E);
         Engine.Frame();
         Assert.Equal("escena2", SceneManager.GetActiveScene().name);

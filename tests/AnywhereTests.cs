@@ -67,14 +67,19 @@ public class AnywhereTests : Harness
 
         TransformFollower self = Follower(target, new Vector3(0f, 0f, -5f), Space.Self, true);
         TransformFollower world = Follower(target, new Vector3(0f, 0f, -5f), Space.World, true);
-        TransformFollower level = Follower(target, new Vector3(0f, 2f, 0f), Space.World, false);
+        Transform pitched = new GameObject("Pitched").transform;
+        pitched.rotation = Quaternion.Euler(30f, 90f, 0f);
+        TransformFollower level = Follower(pitched, new Vector3(0f, 2f, 0f), Space.World, false);
         Engine.Frames(2);
         Assert.Equal(new Vector3(5f, 0f, 0f), self.transform.position);
         Assert.Equal(new Vector3(10f, 0f, -5f), world.transform.position);
         Assert.Equal(Vector3.right, self.transform.forward);
         Assert.Equal(Vector3.forward, world.transform.forward);
-        Assert.Equal(target.rotation.x, level.transform.rotation.x);
-        Assert.Equal(0f, level.transform.rotation.y);
+        // Without lookAt it keeps only the target's pitch: 30 degrees down, facing forward.
+        Vector3 levelForward = level.transform.forward;
+        Assert.Equal(0f, levelForward.x, 3);
+        Assert.Equal(-0.5f, levelForward.y, 3);
+        Assert.Equal(0.866f, levelForward.z, 3);
 
         target.position = new Vector3(0f, 0f, 20f);
         Engine.Frame();

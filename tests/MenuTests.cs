@@ -160,10 +160,10 @@ public class MenuTests : Harness
         ActiveGiftButton gift = GameObject.FindObjectOfType<ActiveGiftButton>();
         gift.OnTryAgainPanel();
         Assert.True(gift.tryAgainPanel.activeSelf);
-        MenuManager.instance.coins = 1000;
+        MenuManager.instance.coins = 999;
         gift.ClickTryAgain();
         Assert.Same(gift.clickBadButtonSound, SoundManager.instance.efxSource.clip);
-        Assert.Equal(1000f, MenuManager.instance.coins);
+        Assert.Equal(999f, MenuManager.instance.coins);
         Engine.Frame();
         Assert.False(button.interactable);
 

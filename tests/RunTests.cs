@@ -38,6 +38,19 @@ public class RunTests : Harness
         Assert.Equal(2, gm.transform.childCount);
     }
 
+    [Fact]
+    public void ARunAfterAMinuteInTheMenuStillStartsOnTheFirstThreePieces()
+    {
+        // The app's clock passes 60 s before the run's scene loads.
+        Menu();
+        Engine.RunSeconds(61f);
+        Random.InitState(3);
+        GameManager gm = Run();
+        Engine.RunSeconds(10f);
+        string[] easy = { "Piece0(Clone)", "Piece1(Clone)", "Piece2(Clone)" };
+        Assert.All(Enumerable.Range(0, gm.transform.childCount), i => Assert.Contains(gm.transform.GetChild(i).name, easy));
+    }
+
     static void SpaceJumpsAndLands(Transform who)
     {
         Assert.Equal(0f, who.position.y);
@@ -95,6 +108,8 @@ public class RunTests : Harness
         Engine.RunSeconds(2f);
         Touch(Player, Thing("Carne", "BoostCarne"));
         Assert.Equal(1000f, hunger.Hungry);
+        // A second pizza while the boost lasts keeps the drain halved once.
+        Touch(Player, Thing("Pizza", "BoostPizza"));
         Touch(Player, Thing("Pizza", "BoostPizza"));
         Assert.Equal(20f, hunger.hungerSpeed);
         Touch(Player, Thing("Iman", "Magnet"));
@@ -183,7 +198,9 @@ public class RunTests : Harness
 
         Touch(Player, Thing("Roca", "PropEnemies"));
         Assert.Equal(1, Apc.vidas);
-        Engine.Frame();
+        // The second countdown starts full again: 2 s at half speed leave it running.
+        Engine.RunSeconds(2f);
+        Assert.True(gm.preDeathMenu.activeSelf);
         gm.PreDeathMenuPanel();
         Assert.Equal(0, gm.GemsScore);
         GameData.Data.LoadGems();
@@ -384,6 +401,10 @@ public class RunTests : Harness
         Assert.Equal(coins + 10f, Apc.coinsRound);
         Assert.Equal(score + 10, gm.score);
         Assert.Equal(15, gm.CoinsScore);
+        // An ally's pizza during the leader's pizza boost leaves the drain halved once.
+        Touch(Player, Thing("Pizza", "BoostPizza"));
+        Touch(bar.AllieOne, Thing("Pizza", "BoostPizza"));
+        Assert.Equal(20f, Player.GetComponent<HungryBar>().hungerSpeed);
 
         Touch(bar.AllieThree, Thing("Lobo", "Enemies"));
         Assert.False(bar.AllieThree.activeSelf);
