@@ -48,5 +48,4 @@ namespace Com.Google.Android.Gms.Common.Api
 namespace Com.Google.Android.Gms.Games.Stats
 {
     public interface PlayerStats { }
-    public class Stats_LoadPlayerStatsResultObject { }
 }

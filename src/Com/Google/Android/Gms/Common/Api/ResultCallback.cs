@@ -5,7 +5,7 @@ namespace Com.Google.Android.Gms.Common.Api {
 	/// </summary>
 	public interface ResultCallback<R> where R : global::Com.Google.Android.Gms.Common.Api.Result {
 
-		void onResult (R arg_Result_1);
+		void onResult (R result);
 
 	}
 }
