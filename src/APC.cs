@@ -329,7 +329,7 @@ public class APC : MonoBehaviour {
 
         // Always move forward MOMENTO INICIO JUEGO
         moveVector = Vector3.forward;
-        // 2) Ready to take input for Jumping or taking key components
+        // Ready to take input for Jumping or taking key components
 
         if (Input.GetKeyDown(KeyCode.Space) && jumpTimer > 15)
         {
@@ -375,7 +375,7 @@ public class APC : MonoBehaviour {
         moveVector.x = MoveX * horizontalSpeed * ((speed * 1.7f) / speed) * pauseSpeed * speedBoost;
         moveVector.y = verticalVelocity * pauseSpeed * jumpBoost;
 
-        // @9 Increment the speed of the player
+        // Increment the speed of the player
 
         if (speed <= maxSpeed && !noAumentoSpeed)
             {
@@ -407,7 +407,7 @@ public class APC : MonoBehaviour {
             }
         }
         
-        // @12 Move the controller
+        // Move the controller
         controller.Move(moveVector * 0.01f);
 
         // Rotate the player if it controller velocity
