@@ -254,7 +254,7 @@ public class AllieController1 : MonoBehaviour
         {
             if (CoinFXClone == null)
             {
-                CoinFXClone = Instantiate(CoinFX, transform.position + new Vector3(0f, 1.3f, 1f), transform.rotation) as GameObject;
+                CoinFXClone = Instantiate(CoinFX, transform.position + new Vector3(0f, 1.3f, 1f), transform.rotation);
                 Destroy(CoinFXClone, 1.1f);
             }
         }
@@ -273,7 +273,7 @@ public class AllieController1 : MonoBehaviour
         {
             if (GemFXClone == null)
             {
-                GemFXClone = Instantiate(GemFX, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation) as GameObject;
+                GemFXClone = Instantiate(GemFX, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation);
                 Destroy(GemFXClone, 1.1f);
             }
         }
@@ -533,7 +533,7 @@ public class AllieController1 : MonoBehaviour
             {
                 SoundManager.instance.RandomizeSfx2(desaparecer);
 
-                choqueParticulasClone = Instantiate(choqueParticulas, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation) as GameObject;
+                choqueParticulasClone = Instantiate(choqueParticulas, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation);
                 Destroy(choqueParticulasClone, 1.1f);
                 PowerBar.alliesVivos--;
                 allieOut = true;
@@ -548,7 +548,7 @@ public class AllieController1 : MonoBehaviour
 
             SoundManager.instance.RandomizeSfx2(desaparecer);
 
-            choqueParticulasClone = Instantiate(choqueParticulas, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation) as GameObject;
+            choqueParticulasClone = Instantiate(choqueParticulas, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation);
             Destroy(choqueParticulasClone, 1.1f);
             PowerBar.alliesVivos--;
             allieOut = true;
@@ -567,7 +567,7 @@ public class AllieController1 : MonoBehaviour
         // s.
         if (hit.gameObject.tag == "vallaNormal" && estrellasParticulasClone == null)
         {
-            estrellasParticulasClone = Instantiate(estrellasParticulas, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation) as GameObject;
+            estrellasParticulasClone = Instantiate(estrellasParticulas, transform.position + new Vector3(0f, 1.3f, 0f), transform.rotation);
             Destroy(estrellasParticulasClone, 1.1f);
         }
 

@@ -204,7 +204,7 @@ public class AllieController4 : MonoBehaviour {
 		// Only one coin effect exists at a time; a second coin within 1.1 seconds plays no effect.
 		// The check runs after the coin is destroyed, but only the tag captured on entry is read.
 		if (other.gameObject.tag == "Coins" && CoinFXClone == null) {
-			CoinFXClone = Instantiate (CoinFX, this.transform.position + new Vector3 (0, 1.3f, 1), this.transform.rotation) as GameObject;
+			CoinFXClone = Instantiate (CoinFX, this.transform.position + new Vector3 (0, 1.3f, 1), this.transform.rotation);
 			Destroy (CoinFXClone, 1.1f);
 		}
 
@@ -216,7 +216,7 @@ public class AllieController4 : MonoBehaviour {
 		}
 
 		if (other.gameObject.tag == "Gems" && GemFXClone == null) {
-			GemFXClone = Instantiate (GemFX, this.transform.position + new Vector3 (0, 1.3f, 0), this.transform.rotation) as GameObject;
+			GemFXClone = Instantiate (GemFX, this.transform.position + new Vector3 (0, 1.3f, 0), this.transform.rotation);
 			Destroy (GemFXClone, 1.1f);
 		}
 
@@ -371,7 +371,7 @@ public class AllieController4 : MonoBehaviour {
 			if (choqueParticulasClone == null) {
                 SoundManager.instance.RandomizeSfx2 (desaparecer);
 
-                choqueParticulasClone = Instantiate (choqueParticulas, this.transform.position + new Vector3 (0, 1.3f, 0), this.transform.rotation) as GameObject;
+                choqueParticulasClone = Instantiate (choqueParticulas, this.transform.position + new Vector3 (0, 1.3f, 0), this.transform.rotation);
 				Destroy (choqueParticulasClone, 1.1f);
 
                 PowerBar.alliesVivos--;
@@ -385,7 +385,7 @@ public class AllieController4 : MonoBehaviour {
         {
             SoundManager.instance.RandomizeSfx2 (desaparecer);
 
-            choqueParticulasClone = Instantiate(choqueParticulas, this.transform.position + new Vector3(0, 1.3f, 0), this.transform.rotation) as GameObject;
+            choqueParticulasClone = Instantiate(choqueParticulas, this.transform.position + new Vector3(0, 1.3f, 0), this.transform.rotation);
             Destroy(choqueParticulasClone, 1.1f);
 
             PowerBar.alliesVivos--;
@@ -402,7 +402,7 @@ public class AllieController4 : MonoBehaviour {
     {
         if (hit.gameObject.tag == "vallaNormal" && estrellasParticulasClone == null)
         {
-            estrellasParticulasClone = Instantiate(estrellasParticulas, this.transform.position + new Vector3(0, 1.3f, 0), this.transform.rotation) as GameObject;
+            estrellasParticulasClone = Instantiate(estrellasParticulas, this.transform.position + new Vector3(0, 1.3f, 0), this.transform.rotation);
             Destroy(estrellasParticulasClone, 1.1f);
         }
 

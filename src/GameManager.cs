@@ -586,7 +586,7 @@ public class GameManager : MonoBehaviour {
 
         Piece piece = pieces[randomIndex];
 
-        GameObject go = Instantiate(piece.gameObject) as GameObject;
+        GameObject go = Instantiate(piece.gameObject);
         go.transform.SetParent(transform);
         go.transform.localPosition = Vector3.forward * zPosition;
 
@@ -600,7 +600,7 @@ public class GameManager : MonoBehaviour {
 
         Piece piece = pieces[randomIndex];
 
-        GameObject go = Instantiate(piece.gameObject) as GameObject;
+        GameObject go = Instantiate(piece.gameObject);
         go.transform.SetParent(transform);
         go.transform.localPosition = Vector3.forward * zPosition;
 
@@ -619,7 +619,7 @@ public class GameManager : MonoBehaviour {
 
             Piece piece = pieces[randomIndex];
 
-            GameObject go = Instantiate(piece.gameObject) as GameObject;
+            GameObject go = Instantiate(piece.gameObject);
             go.transform.SetParent(transform);
             go.transform.localPosition = Vector3.forward * zPosition;
 
@@ -630,7 +630,7 @@ public class GameManager : MonoBehaviour {
 
             Piece piece = pieces[randomIndex];
 
-            GameObject go = Instantiate(piece.gameObject) as GameObject;
+            GameObject go = Instantiate(piece.gameObject);
             go.transform.SetParent(transform);
             go.transform.localPosition = Vector3.forward * zPosition;
 
@@ -641,7 +641,7 @@ public class GameManager : MonoBehaviour {
 
             Piece piece = pieces[randomIndex];
 
-            GameObject go = Instantiate(piece.gameObject) as GameObject;
+            GameObject go = Instantiate(piece.gameObject);
             go.transform.SetParent(transform);
             go.transform.localPosition = Vector3.forward * zPosition;
 
