@@ -211,7 +211,6 @@ public class GameData : MonoBehaviour {
                 PlayerData data = (PlayerData)bf.Deserialize(file);
            
                 localTotalCoins = data.totalScore;
-                file.Close();
             }
         }
     }
@@ -238,7 +237,6 @@ public class GameData : MonoBehaviour {
                 skinSeleccionado data = (skinSeleccionado)bf.Deserialize(file);
 
                 skinSeleccionadoDATA = data.skinElegido;
-                file.Close();
             }
         }
     }
@@ -265,7 +263,6 @@ public class GameData : MonoBehaviour {
                 scoreGems data = (scoreGems)bf.Deserialize(file);
 
                 localTotalGems = data.totalGems;
-                file.Close();
             }
         }
     }
@@ -293,7 +290,6 @@ public class GameData : MonoBehaviour {
                 speedData data = (speedData)bf.Deserialize(file);
 
                 speedLevelDATA = data.speedLevel;
-                file.Close();
             }
         }
     }
@@ -320,7 +316,6 @@ public class GameData : MonoBehaviour {
                 jumpData data = (jumpData)bf.Deserialize(file);
 
                 jumpLevelDATA = data.jumpLevel;
-                file.Close();
             }
         }
     }
@@ -347,7 +342,6 @@ public class GameData : MonoBehaviour {
                 heroData data = (heroData)bf.Deserialize(file);
 
                 heroLevelDATA = data.heroLevel;
-                file.Close();
             }
         }
     }
@@ -377,7 +371,6 @@ public class GameData : MonoBehaviour {
 
                 // This can be null if skinsArray was null when it was saved.
                 skinsArray = data.skins;
-                file.Close();
             }
         }
     }
@@ -404,7 +397,6 @@ public class GameData : MonoBehaviour {
                 scoreData data = (scoreData)bf.Deserialize(file);
 
                 scoreDATA = data.scoreMax;
-                file.Close();
             }
         }
     }
@@ -433,7 +425,6 @@ public class GameData : MonoBehaviour {
                 tokensNieveData data = (tokensNieveData)bf.Deserialize(file);
 
                 tokensNieveDATA = data.coposNieve;
-                file.Close();
             }
         }
     }
@@ -460,7 +451,6 @@ public class GameData : MonoBehaviour {
                 tokensRayoData data = (tokensRayoData)bf.Deserialize(file);
 
                 tokensRayoDATA = data.rayos;
-                file.Close();
             }
         }
     }
@@ -487,7 +477,6 @@ public class GameData : MonoBehaviour {
                 tokensGoblinData data = (tokensGoblinData)bf.Deserialize(file);
 
                 tokensGoblinDATA = data.goblins;
-                file.Close();
             }
         }
     }
@@ -514,7 +503,6 @@ public class GameData : MonoBehaviour {
                 tokensSonicData data = (tokensSonicData)bf.Deserialize(file);
 
                 tokensSonicDATA = data.tokensSonic;
-                file.Close();
             }
         }
     }
@@ -541,7 +529,6 @@ public class GameData : MonoBehaviour {
                 tokensSaiyanData data = (tokensSaiyanData)bf.Deserialize(file);
 
                 tokensSaiyanDATA = data.tokensSaiyan;
-                file.Close();
             }
         }
     }
@@ -568,7 +555,6 @@ public class GameData : MonoBehaviour {
                 tokensCorgiData data = (tokensCorgiData)bf.Deserialize(file);
 
                 tokensCorgiDATA = data.tokensCorgi;
-                file.Close();
             }
         }
     }
@@ -595,7 +581,6 @@ public class GameData : MonoBehaviour {
                 tokensRobotData data = (tokensRobotData)bf.Deserialize(file);
 
                 tokensRobotDATA = data.tokensRobot;
-                file.Close();
             }
         }
     }
@@ -622,7 +607,6 @@ public class GameData : MonoBehaviour {
                 scoreAnimales data = (scoreAnimales)bf.Deserialize(file);
 
                 localTotalAnimales = data.numAnimalies;
-                file.Close();
             }
         }
     }
@@ -649,7 +633,6 @@ public class GameData : MonoBehaviour {
                 scorePartidas data = (scorePartidas)bf.Deserialize(file);
 
                 localTotalNumPartidas = data.totalPartidas;
-                file.Close();
             }
         }
     }
