@@ -108,7 +108,7 @@ public class Achievment : MonoBehaviour
     public void CargarLogro()
     {
         // GetInt returns 0 for a missing key, so an unsaved achievement counts as locked.
-        Desbloqueado = PlayerPrefs.GetInt(Nombre) == 1 ? true : false;
+        Desbloqueado = PlayerPrefs.GetInt(Nombre) == 1;
         if (Desbloqueado)
         {
 
