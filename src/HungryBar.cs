@@ -85,7 +85,6 @@ public class HungryBar : MonoBehaviour
 
     private void UpdateHungryBar()
     {
-        Vector3 v = transform.localScale;
         // Hungry stays within 0..maxHungry, so the ratio is 0..1; for example, 500/1000 scales the
         // bar to half height. maxHungry must not be zero.
         float ratio = Hungry / maxHungry;
