@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 public class APC : MonoBehaviour {
 
     /// <summary>
-    /// Static handle for this controller. The shown code never assigns it, so it stays null unless
+    /// Static handle for this controller. Nothing in the project assigns it, so it stays null unless
     /// something else sets it.
     /// </summary>
     public static APC Instance
